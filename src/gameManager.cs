@@ -25,6 +25,11 @@ public class gameManager : MonoBehaviour
 		coins.GetComponent<Text> ().text = PlayerPrefs.GetInt ("coin").ToString();
 	}
 	
+	void Update ()
+	{
+		GuideThumb ();
+	}
+
 	void GuideThumb()
 	{
 		if (openLevel.loadlevelno == 11 && tap <1) {
