@@ -11,6 +11,7 @@ public class flappyManager : MonoBehaviour {
 	private int fact;
 	private bool genOnce;
 	private int alterGen;
+	private bool kinematic;
 	public AudioSource audiBG,audiOther,audiCoin;
 	public AudioClip button,blast,coin;
 	void Start () {
@@ -64,6 +65,7 @@ public class flappyManager : MonoBehaviour {
 		if(!flappyBird.endFlag){
 		pauseFlag = true;
 		pauseBox.SetActive (true);
+		kinematic = dragon.GetComponent<Rigidbody> ().isKinematic;
 		dragon.GetComponent<Rigidbody> ().isKinematic = true;
 		ButtonSound ();
 			if (PlayerPrefs.GetInt ("sound") == 1) {
@@ -80,7 +82,7 @@ public class flappyManager : MonoBehaviour {
 	public void play(){
 		pauseFlag = false;
 		pauseBox.SetActive (false);
-		dragon.GetComponent<Rigidbody> ().isKinematic = false;
+		dragon.GetComponent<Rigidbody> ().isKinematic = kinematic;
 		ButtonSound ();
 		if (PlayerPrefs.GetInt ("sound") == 1) {
 			audiBG.enabled = true;

@@ -20,7 +20,12 @@ public class newLevelManager : MonoBehaviour {
 			PlayerPrefs.SetInt ("OpenLevelNo", 1);
 		} else if (PlayerPrefs.GetInt ("OpenLevelNo") == 100) {
 			PlayerPrefs.SetInt ("OpenLevelNo", 100);
-		}coinClicker.transform.position = gm[PlayerPrefs.GetInt ("OpenLevelNo")].transform.position;
+		}
+		if (PlayerPrefs.GetInt ("OpenLevelNo") < gm.Length) {
+			coinClicker.transform.position = gm[PlayerPrefs.GetInt ("OpenLevelNo")].transform.position;
+		} else {
+			coinClicker.SetActive (false);
+		}
 		levelNo = PlayerPrefs.GetInt ("OpenLevelNo");
 		for (int j = 0; j < gm.Length; j++) {
 			if (j < levelNo) {
@@ -31,7 +36,7 @@ public class newLevelManager : MonoBehaviour {
 			}	
 		}
 		if (PlayerPrefs.GetInt ("OpenLevelNo") > 3) {
-			cam.transform.position = new Vector3 (cam.transform.position.x, cam.transform.position.y, gm[PlayerPrefs.GetInt("OpenLevelNo")-1].transform.position.z);
+			cam.transform.position = new Vector3 (cam.transform.position.x, cam.transform.position.y, gm[Mathf.Min (PlayerPrefs.GetInt("OpenLevelNo"), gm.Length)-1].transform.position.z);
 		}
 		Android_Unity_Ads.ChaPing_Id = 1;
 		Android_Unity_Ads.ChaPingShow();
@@ -60,8 +65,12 @@ public class newLevelManager : MonoBehaviour {
 			PlayerPrefs.SetInt ("coin", PlayerPrefs.GetInt ("coin") - 50);
 			gm[PlayerPrefs.GetInt("OpenLevelNo")].GetComponent<Renderer> ().material = unlockMat;
 			gm [PlayerPrefs.GetInt ("OpenLevelNo")].AddComponent<BoxCollider> ();
-			coinClicker.transform.position = gm[PlayerPrefs.GetInt("OpenLevelNo")+1].transform.position;
-			coinClicker.transform.parent =gm[PlayerPrefs.GetInt("OpenLevelNo")+1].transform;
+			if (PlayerPrefs.GetInt("OpenLevelNo")+1 < gm.Length) {
+				coinClicker.transform.position = gm[PlayerPrefs.GetInt("OpenLevelNo")+1].transform.position;
+				coinClicker.transform.parent =gm[PlayerPrefs.GetInt("OpenLevelNo")+1].transform;
+			} else {
+				coinClicker.SetActive (false);
+			}
 			PlayerPrefs.SetInt("OpenLevelNo",PlayerPrefs.GetInt("OpenLevelNo")+1);
 		}
 	}

@@ -91,6 +91,14 @@ public class GameTests {
 		Assert.True (Obj ("backButton").activeSelf);
 		Do ("click back");
 		Assert.Equal ("ModePage", Scene);
+		Play ("OpenLevelNo=11", "click Play", "click mode1", "click onCoinAskerClick");
+		Assert.Equal (250, PlayerPrefs.GetInt ("coin"));
+		Assert.Equal (12, PlayerPrefs.GetInt ("OpenLevelNo"));
+		Assert.False (Obj ("coinClicker").activeSelf);
+		Play ("OpenLevelNo=13", "click Play", "click mode1");
+		Assert.Equal ("unlock", Obj ("level12").GetComponent<Renderer> ().material.name);
+		Assert.Equal (275, Obj ("levelCamera").transform.position.z);
+		Assert.Equal (0, Obj ("level12").transform.position.x);
 	}
 
 	[Fact]
@@ -188,6 +196,8 @@ public class GameTests {
 
 	[Fact]
 	public void Flappy () {
+		Play ("", "click Play", "click mode2", "click pause", "click play", "wait 30");
+		Assert.Equal (0, Obj ("bird").transform.position.y);
 		Play ("state=1 coin=50", "click Play", "click mode2", "tap", "wait 30");
 		Transform bird = Obj ("bird").transform;
 		Assert.True (bird.position.y > 5);

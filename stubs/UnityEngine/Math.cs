@@ -59,6 +59,7 @@ namespace UnityEngine {
 		internal const float Deg2Rad = PI / 180, Rad2Deg = 180 / PI;
 
 		public static float Sin (float f) { return (float)Math.Sin (f); }
+		public static int Min (int a, int b) { return Math.Min (a, b); }
 		public static float Clamp (float value, float min, float max) { return Math.Clamp (value, min, max); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp (t, 0, 1); }
 		internal static float Repeat (float t, float length) { return t - (float)Math.Floor (t / length) * length; }
