@@ -14,8 +14,8 @@ public class levelManager : MonoBehaviour {
 		}
 		levelNo =PlayerPrefs.GetInt("OpenLevelNo");
 		if (levelNo > 3) {
-			Vector3 tt = gm.transform.GetChild (Mathf.Min (levelNo, gm.transform.childCount) - 1).position;
-			GameObject.Find ("Scroll View").transform.position = new Vector3 (GameObject.Find ("Scroll View").transform.position.x-tt.x,GameObject.Find ("Scroll View").transform.position.y,GameObject.Find ("Scroll View").transform.position.z);
+			Vector3 levelPos = gm.transform.GetChild (Mathf.Min (levelNo, gm.transform.childCount) - 1).position;
+			GameObject.Find ("Scroll View").transform.position = new Vector3 (GameObject.Find ("Scroll View").transform.position.x-levelPos.x,GameObject.Find ("Scroll View").transform.position.y,GameObject.Find ("Scroll View").transform.position.z);
 		}
 	}
 

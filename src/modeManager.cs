@@ -7,8 +7,7 @@ public class modeManager : MonoBehaviour {
 	public GameObject status;
 	void Start () {
 		coinShow.GetComponent<Text> ().text = PlayerPrefs.GetInt ("coin").ToString ();
-		int p = PlayerPrefs.GetInt ("coin") / 50;
-		status.GetComponent<Text> ().text =p.ToString ();
+		status.GetComponent<Text> ().text = (PlayerPrefs.GetInt ("coin") / 50).ToString ();
 		if (PlayerPrefs.GetInt ("sound") == 0) {
 			GetComponent<AudioSource>().enabled = false;
 		}

@@ -36,14 +36,14 @@ public class newNevigation : MonoBehaviour {
 	}
 	void PositionUpdate(){
 		ratio = (bird1.transform.position.x + 40) / stageDistance;
-		float A = Mathf.MoveTowards (b1.transform.localPosition.x, (ratio * totalLine) - 225, Time.deltaTime * 50);
+		float b1X = Mathf.MoveTowards (b1.transform.localPosition.x, (ratio * totalLine) - 225, Time.deltaTime * 50);
 		if (b1.transform.localPosition.x <= 225) {
-			b1.transform.localPosition = new Vector3 (A, b1.transform.localPosition.y , b1.transform.localPosition.z);
+			b1.transform.localPosition = new Vector3 (b1X, b1.transform.localPosition.y , b1.transform.localPosition.z);
 		}
 		ratio = (bird2.transform.position.x + 40) / stageDistance;
-		float B = Mathf.MoveTowards (b2.transform.localPosition.x, (ratio * totalLine) - 225, Time.deltaTime * 50);
+		float b2X = Mathf.MoveTowards (b2.transform.localPosition.x, (ratio * totalLine) - 225, Time.deltaTime * 50);
 		if (b2.transform.localPosition.x <= 225) {
-			b2.transform.localPosition = new Vector3 (B,b2.transform.localPosition.y , b2.transform.localPosition.z);
+			b2.transform.localPosition = new Vector3 (b2X,b2.transform.localPosition.y , b2.transform.localPosition.z);
 		}
 	}
 	void PositionCompare(){
