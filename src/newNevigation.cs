@@ -53,7 +53,7 @@ public class newNevigation : MonoBehaviour {
 				if (changeColor) {
 					if (inc > 20) {
 						b1.GetComponent<UnityEngine.UI.Image> ().color = Color.white;
-						b1.transform.localScale = new Vector3 (1, 1, 1);
+						b1.transform.localScale = Vector3.one;
 						changeColor = false;
 						inc = 0;
 					} 
@@ -70,7 +70,7 @@ public class newNevigation : MonoBehaviour {
 			} else {
 				creatTimer = false;
 				b1.GetComponent<UnityEngine.UI.Image> ().color = Color.white;
-				b1.transform.localScale=new Vector3(1,1,1);
+				b1.transform.localScale=Vector3.one;
 			}
 		}
 	}

@@ -13,7 +13,7 @@ public class offsetBird : MonoBehaviour {
 			transform.localRotation=Quaternion.Euler(0,0,-6);
 		} else if (anim.GetCurrentAnimatorStateInfo (0).IsName ("fly")) {
 			transform.localPosition = new Vector3 (10f, 0.7f, 0);
-			transform.localRotation=Quaternion.Euler(0,0,0);
+			transform.localRotation=Quaternion.identity;
 		}
 	}
 }
